@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using Galdario.Common;
@@ -34,7 +36,7 @@ namespace Galdario.Tests
             string encryptedString = project.ToEncryptedString();
             ProjectInfo loaded = ProjectInfo.GetFromEncryptedString(encryptedString);
 
-            Assert.DoesNotContain("Greenhouse", encryptedString);
+            Assert.DoesNotContain("Greenhouse", Encoding.UTF8.GetString(Convert.FromBase64String(encryptedString)));
             Assert.Equal("Greenhouse", loaded.Name);
             Assert.Equal(new[] { "Watering", "Lights" }, loaded.ControllerInfo.Select(o => o.Name));
             Assert.Equal(new[] { "Uno", "Mega" }, loaded.ControllerInfo.Select(o => o.ArduinoBoard));
