@@ -37,6 +37,7 @@ namespace Galdario.Tests
             ProjectInfo loaded = ProjectInfo.GetFromEncryptedString(encryptedString);
 
             Assert.DoesNotContain("Greenhouse", Encoding.UTF8.GetString(Convert.FromBase64String(encryptedString)));
+            Assert.NotEqual(encryptedString, project.ToEncryptedString());
             Assert.Equal("Greenhouse", loaded.Name);
             Assert.Equal(new[] { "Watering", "Lights" }, loaded.ControllerInfo.Select(o => o.Name));
             Assert.Equal(new[] { "Uno", "Mega" }, loaded.ControllerInfo.Select(o => o.ArduinoBoard));

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -7,7 +8,7 @@ namespace Galdario.Common
     public class StringEncrypter
     {
         private readonly byte[] key;
-        private readonly byte[] iv;
+        private readonly int ivLength;
 
         /*****************************************************************************************
          * Constructor
@@ -18,7 +19,7 @@ namespace Galdario.Common
             {
                 this.key = keyBytes.GetBytes(32);
             }
-            this.iv = Encoding.UTF8.GetBytes(iv);
+            this.ivLength = Encoding.UTF8.GetBytes(iv).Length;
         }
 
         /*****************************************************************************************
@@ -26,7 +27,12 @@ namespace Galdario.Common
          *****************************************************************************************/
         public string Encrypt(string text)
         {
-            return Convert.ToBase64String(this.Transform(Encoding.UTF8.GetBytes(text), true));
+            byte[] messageIV = new byte[this.ivLength];
+            using (RandomNumberGenerator random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(messageIV);
+            }
+            return Convert.ToBase64String(messageIV.Concat(this.Transform(Encoding.UTF8.GetBytes(text), messageIV, true)).ToArray());
         }
 
         /*****************************************************************************************
@@ -34,16 +40,17 @@ namespace Galdario.Common
          *****************************************************************************************/
         public string Decrypt(string text)
         {
-            return Encoding.UTF8.GetString(this.Transform(Convert.FromBase64String(text), false));
+            byte[] data = Convert.FromBase64String(text);
+            return Encoding.UTF8.GetString(this.Transform(data.Skip(this.ivLength).ToArray(), data.Take(this.ivLength).ToArray(), false));
         }
 
         /*****************************************************************************************
          * Transform()
          *****************************************************************************************/
-        private byte[] Transform(byte[] data, bool encrypt)
+        private byte[] Transform(byte[] data, byte[] iv, bool encrypt)
         {
             using (Aes aes = Aes.Create())
-            using (ICryptoTransform transform = encrypt ? aes.CreateEncryptor(this.key, this.iv) : aes.CreateDecryptor(this.key, this.iv))
+            using (ICryptoTransform transform = encrypt ? aes.CreateEncryptor(this.key, iv) : aes.CreateDecryptor(this.key, iv))
             {
                 return transform.TransformFinalBlock(data, 0, data.Length);
             }
