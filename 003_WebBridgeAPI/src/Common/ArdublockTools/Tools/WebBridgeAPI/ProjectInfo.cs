@@ -81,16 +81,16 @@ namespace Galdario.WebBridge
         public String ToEncryptedString()
         {
             SaveProperty saveProperty = ToSaveProperty("ProjectInfo");
-            StringEncrypter Decrypter = new StringEncrypter("PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "IV_PLACEHOLDER__");
+            StringEncrypter Encrypter = new StringEncrypter("PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "IV_PLACEHOLDER__");
 
             String xml = saveProperty.ToXML();
-            return Decrypter.Encrypt( xml );
+            return Encrypter.Encrypt( xml );
         }
 
         public static ProjectInfo GetFromEncryptedString(String encryptedString)
         {
-            StringEncrypter Encrypter = new StringEncrypter("PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "IV_PLACEHOLDER__");
-            String xml = Encrypter.Decrypt(encryptedString);
+            StringEncrypter Decrypter = new StringEncrypter("PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "IV_PLACEHOLDER__");
+            String xml = Decrypter.Decrypt(encryptedString);
                
             SaveProperty sp = SaveableEntityFactory.GetSavePropertyFromXML(xml);
 
